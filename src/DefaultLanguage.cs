@@ -13,8 +13,8 @@ namespace Imazer
         /// through string.Format, and dropping it loses the name while adding other braces throws
         /// FormatException.
         /// </summary>
-        public virtual string Msg_WrongSrcImageWidthOrHeight { get { return "Error while converting file \"{0}\"\n.Width and height of source image must be positive."; } }
-        public virtual string Msg_WrongDestImageWidthOrHeight { get { return "Error while converting file \"{0}\"\n.Width and height of destination image must be positive."; } }
+        public virtual string Msg_WrongSrcImageWidthOrHeight { get { return "Error while converting file \"{0}\".\nWidth and height of source image must be positive."; } }
+        public virtual string Msg_WrongDestImageWidthOrHeight { get { return "Error while converting file \"{0}\".\nWidth and height of destination image must be positive."; } }
         public virtual string Msg_ConvertionCompleted { get { return "Conversion completed successfully."; } }
         public virtual string Msg_ErrorWhileConvert { get { return "There is a conversion error.\nSee details in Error.log."; } }
         public virtual string Msg_RewriteFile { get { return "File \"{0}\" already exists.\nDo you want to rewrite it?"; } }

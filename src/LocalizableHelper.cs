@@ -24,11 +24,11 @@ namespace Imazer
 				PropertyInfo propInfo = fieldInfo.FieldType.GetProperty("Text");
 				if (propInfo != null)
 				{
-					// The resource key is "fieldName.Text". A missing key gives null, which then
-					// clears that control's text.
+					// The resource key is "fieldName.Text". A missing key gives null, and that
+					// control keeps its text.
 					string s = (string)resManager.GetObject(fieldInfo.Name + "." + propInfo.Name, cultureInfo);
 					Object o = fieldInfo.GetValue(form);
-					if (o != null)
+					if (o != null && s != null)
 						propInfo.SetValue(o, s, null);
 				}
 			}

@@ -11,10 +11,10 @@ namespace Imazer
 	public class Utils
 	{
 		/// <summary>
-		/// Both paths are fixed absolute paths, and nothing shown creates the folder first.
+		/// Both files lie in the program's own folder.
 		/// </summary>
-		public static readonly string OptionsPath = @"D:\Tmp\options.dat";
-		public static readonly string ErrorLogPath = @"D:\Tmp\error.log";
+		public static readonly string OptionsPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "options.dat");
+		public static readonly string ErrorLogPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Error.log");
 
 		#region Shwo*** messages
 		public static void ShowError(string msg, string caption) { MessageBox.Show(msg, caption, MessageBoxButtons.OK, MessageBoxIcon.Error); }
