@@ -149,8 +149,8 @@ namespace Imazer
 					return new Size(source.Width * options.Height / source.Height, options.Height);
 				case ConvertionType.WidthOrHeight:
 					if ((long)source.Width * options.Height > (long)source.Height * options.Width)
-						return new Size(options.Width, source.Height * options.Width / source.Width);
-					return new Size(source.Width * options.Height / source.Height, options.Height);
+						goto case ConvertionType.OnlyWidth;
+					goto case ConvertionType.OnlyHeight;
 				default:
 					return new Size(options.Width, options.Height);
 			}
@@ -183,12 +183,14 @@ namespace Imazer
 					if (!experimental)
 						g.DrawImage(source, new Rectangle(Point.Empty, size));
 					else
+					{
+						float scale = (float)source.Height / size.Height;
 						for (int y = 0; y < size.Height; y += StripHeight)
 						{
 							int height = Math.Min(StripHeight, size.Height - y);
-							float scale = (float)source.Height / size.Height;
 							g.DrawImage(source, new RectangleF(0, y, size.Width, height), new RectangleF(0, y * scale, source.Width, height * scale), GraphicsUnit.Pixel);
 						}
+					}
 				}
 			}
 			catch
