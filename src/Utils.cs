@@ -16,7 +16,7 @@ namespace Imazer
 		public static readonly string OptionsPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "options.dat");
 		public static readonly string ErrorLogPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Error.log");
 
-		#region Shwo*** messages
+		#region Show*** messages
 		public static void ShowError(string msg, string caption) { MessageBox.Show(msg, caption, MessageBoxButtons.OK, MessageBoxIcon.Error); }
 		public static void ShowError(IWin32Window form, string msg, string caption) { MessageBox.Show(form, msg, caption, MessageBoxButtons.OK, MessageBoxIcon.Error); }
 		public static void ShowWarning(string msg, string caption) { MessageBox.Show(msg, caption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation); }
