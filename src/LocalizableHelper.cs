@@ -26,10 +26,10 @@ namespace Imazer
 				{
 					// The resource key is "fieldName.Text". A missing key gives null, and that
 					// control keeps its text.
-					string s = (string)resManager.GetObject(fieldInfo.Name + "." + propInfo.Name, cultureInfo);
-					Object o = fieldInfo.GetValue(form);
-					if (o != null && s != null)
-						propInfo.SetValue(o, s, null);
+					string text = (string)resManager.GetObject(fieldInfo.Name + "." + propInfo.Name, cultureInfo);
+					Object control = fieldInfo.GetValue(form);
+					if (control != null && text != null)
+						propInfo.SetValue(control, text, null);
 				}
 			}
 		}
