@@ -87,13 +87,13 @@ namespace Imazer
 			if(nud.Text == nud.Value.ToString()) return;
 			try
 			{
-				decimal k = decimal.Parse(nud.Text);
+				decimal typed = decimal.Parse(nud.Text);
 
-				if (k < nud.Minimum) nud.Value = nud.Minimum;
+				if (typed < nud.Minimum) nud.Value = nud.Minimum;
 				else
-					if (k > nud.Maximum) nud.Value = nud.Maximum;
+					if (typed > nud.Maximum) nud.Value = nud.Maximum;
 					else
-						nud.Value = k;
+						nud.Value = typed;
 			}
 			catch
 			{
