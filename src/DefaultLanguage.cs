@@ -9,7 +9,7 @@ namespace Imazer
         public virtual string Msg_InterruptByUser { get { return "Conversion interrupted by user."; } }
         public virtual string Msg_NoImages { get { return "There are no images to convert."; } }
         /// <summary>
-        /// The {0} placeholder must stay in any override; callers presumably pass the file name
+        /// The {0} placeholder must stay in any override; callers pass the file name
         /// through string.Format, and dropping it loses the name while adding other braces throws
         /// FormatException.
         /// </summary>
