@@ -216,7 +216,7 @@ namespace Imazer
 				if (codec.FormatID == ImageFormat.Jpeg.Guid)
 				{
 					EncoderParameters parameters = new EncoderParameters(1);
-					parameters.Param[0] = new EncoderParameter(Encoder.Quality, (long)options.QualityValue);
+					parameters.Param[0] = new EncoderParameter(Encoder.Quality, options.QualityValue);
 					image.Save(path, codec, parameters);
 				}
 			}
